@@ -20,9 +20,12 @@ static class Play
 	public static CamGarage Garage()
 	{
 		Fresh();
-		return Scenes.Garage();
+		CamGarage garage = Scenes.Garage();
+		Host.RunFrame(1f / 60);
+		return garage;
 	}
 
+	// Both run the scene's first frame, as Unity does before a player can press anything.
 	public static ManageMission FreeFlight()
 	{
 		Fresh();
