@@ -235,8 +235,7 @@ public static class InitMissions
 		m.HasSB = false;
 		m.TypeSB = 0;
 		m.star3 = 25;
-		// Both thresholds are 25 m, so two and three stars need the same distance.
-		m.star2 = 25;
+		m.star2 = 35;
 		m.starmsg = "Max Distance";
 		m.starunite = "m";
 		m.starsigne3 = "=";
