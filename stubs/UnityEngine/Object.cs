@@ -33,8 +33,6 @@ namespace UnityEngine
 				go.transform.SetParent(null);
 				Host.Remove(go);
 			}
-			else if (obj is not null)
-				obj.destroyed = true;
 		}
 	}
 
