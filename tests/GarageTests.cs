@@ -93,6 +93,16 @@ public class GarageTests
 		Assert.True(g.gameobjectLockDate.activeSelf);
 		Assert.False(g.gameobjectLockTime.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("car"));
+
+		PlayerPrefs.SetInt("iap-car2", 1);
+		for (int i = 0; i < 2; i++)
+		{
+			g.PreviousCar();
+			Host.RunSeconds(0.2f);
+		}
+		Assert.False(g.gameobjectLock.activeSelf);
+		Assert.Equal(2, PlayerPrefs.GetInt("car"));
+		Assert.Equal(0.8f, PlayerPrefs.GetFloat("color-r"));
 	}
 
 	[Fact]
