@@ -19,11 +19,10 @@ namespace UnityEngine
 			return obj is not null && !obj.destroyed;
 		}
 
+		// The scripts instantiate only GameObjects from Resources.Load.
 		public static Object Instantiate(Object original)
 		{
-			if (original is GameObject)
-				return new GameObject(original.name + "(Clone)");
-			return original;
+			return new GameObject(original.name + "(Clone)");
 		}
 
 		public static void Destroy(Object obj)
@@ -214,7 +213,6 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return parentTransform; }
-			set { SetParent(value); }
 		}
 
 		public void SetParent(Transform newParent)
