@@ -254,4 +254,23 @@ public class GarageTests
 		Assert.False(Scenes.Garage().GetComponent<AudioSource>().isPlaying);
 		Config.muteMusic = false;
 	}
+
+	[Fact]
+	public void AResumeKeepsSoundPausedOnlyWhenAllIsMuted()
+	{
+		Play.Fresh();
+		Config.muteAll = true;
+		AudioListener.pause = false;
+		Scenes.Garage();
+		Host.RunFrame(1f / 60);
+		Host.Pause(true);
+		Host.Pause(false);
+		Assert.True(AudioListener.pause);
+
+		Play.Garage();
+		Assert.False(AudioListener.pause);
+		Host.Pause(true);
+		Host.Pause(false);
+		Assert.False(AudioListener.pause);
+	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the host's side, which Unity itself and a scene file would do.
 // Host is the stand-in's own small API, not Unity's: load a scene built in code, run a frame,
-// set the screen, press the mouse or a key, drop every object of the scene.
+// set the screen, press the mouse or a key, pause or resume the app, drop every object of the scene.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,6 +70,13 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key)
 		{
 			Input.keysDown.Add(key);
+		}
+
+		// The app goes to the background or comes back: Unity tells every running behaviour.
+		public static void Pause(bool paused)
+		{
+			foreach (MonoBehaviour mb in Running<MonoBehaviour>())
+				mb.Call("OnApplicationPause", paused);
 		}
 
 		// One frame: Start, Update, due invokes, LateUpdate, OnGUI, then the one-frame input is cleared.
