@@ -301,6 +301,10 @@ public class CamGarage : MonoBehaviour {
 			// TotalHours is used so waits over a day keep counting hours. For example, 90061 s
 			// shows as "25h 01m 01s".
 			txtTimeUnlock.text = String.Format("{0}h {1:D2}m {2:D2}s", (int)t.TotalHours, t.Minutes, t.Seconds);
+			// At zero the wait is over: updateCarInfo finds the time passed, so it selects the car and
+			// hides the lock.
+			if (TimeLeft <= 0)
+				updateCarInfo();
 		}
 	}
 	
