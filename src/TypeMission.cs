@@ -1,6 +1,6 @@
 /// <summary>
-/// Mission types; WinGui reads TimeCheck as 5. The values 8, 19 and 42 belong to types that the
-/// mission list does not use.
+/// Mission types, kept in OneMission.Type. The values 8, 19 and 42, which WinGui also compares,
+/// belong to types that the mission list does not use.
 /// </summary>
 public enum TypeMission
 {

@@ -139,11 +139,11 @@ public class WinGui : MonoBehaviour
 		}
 		myScore.text = string.Empty + Config.currentMISSION.starmsg + " : " + Config.winScore + " " + Config.currentMISSION.starunite;
 
-        if (Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 0f)
+        if (Config.currentMISSION.Type == (int)TypeMission.TimeCheck && Config.currentMISSION.opt1 == 0f)
 		{
 			goalScore3.text = ": No Cones touched";
 		}
-        else if (Config.currentMISSION.Type == 5 && Config.currentMISSION.opt1 == 1f)
+        else if (Config.currentMISSION.Type == (int)TypeMission.TimeCheck && Config.currentMISSION.opt1 == 1f)
 		{
 			goalScore3.text = ": Reach 240km/h";
 		}
