@@ -99,20 +99,20 @@ public class GuiPadHorizontale : MonoBehaviour
 		// the last value until ResetPad.
 		if (status == 0 && !Mathf.Approximately(0f, position.x))
 		{
-			float num = 8f * Time.deltaTime;
+			float step = 8f * Time.deltaTime;
 			// Snaps to 0 instead of overshooting when the step is larger than the remaining
 			// distance.
-			if (Mathf.Abs(num) > Mathf.Abs(position.x))
+			if (Mathf.Abs(step) > Mathf.Abs(position.x))
 			{
 				position.x = 0f;
 			}
 			else if (position.x > 0f)
 			{
-				position.x -= num;
+				position.x -= step;
 			}
 			else
 			{
-				position.x += num;
+				position.x += step;
 			}
 		}
 	}

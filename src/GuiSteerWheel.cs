@@ -95,7 +95,7 @@ public class GuiSteerWheel : MonoBehaviour
 			status = 1;
 			lastFingerId = touch.fingerId;
 			// Vector2.Angle is unsigned, 0..180 from up; the side of the centre sets the sign in
-			// isMoving.
+			// TurnWheel.
 			wheelTempAngle = Vector2.Angle(Vector2.up, touch.position - guiCenter);
 		}
 		else if (lastFingerId == touch.fingerId)
@@ -103,7 +103,7 @@ public class GuiSteerWheel : MonoBehaviour
 			if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
 			{
 				status = 2;
-				isMoving(touch.position);
+				TurnWheel(touch.position);
 			}
 			else
 			{
@@ -124,36 +124,36 @@ public class GuiSteerWheel : MonoBehaviour
 		// holds after release until ResetPad; position is not updated while it recentres.
 		if (status == 0 && !Mathf.Approximately(0f, wheelAngle))
 		{
-			float num = wheelFreeSpeed * Time.deltaTime;
-			if (Mathf.Abs(num) > Mathf.Abs(wheelAngle))
+			float step = wheelFreeSpeed * Time.deltaTime;
+			if (Mathf.Abs(step) > Mathf.Abs(wheelAngle))
 			{
 				wheelAngle = 0f;
 			}
 			else if (wheelAngle > 0f)
 			{
-				wheelAngle -= num;
+				wheelAngle -= step;
 			}
 			else
 			{
-				wheelAngle += num;
+				wheelAngle += step;
 			}
 		}
 	}
 
-	private void isMoving(Vector2 touchPosition)
+	private void TurnWheel(Vector2 touchPosition)
 	{
-		float num = Vector2.Angle(Vector2.up, touchPosition - guiCenter);
+		float angle = Vector2.Angle(Vector2.up, touchPosition - guiCenter);
 		// Touches within 10% of the width from the centre add no turn, which avoids large angle
 		// jumps near the pivot, but the reference angle is still updated.
 		if (Vector2.Distance(touchPosition, guiCenter) > touchZone.width * 0.1f)
 		{
 			if (touchPosition.x > guiCenter.x)
 			{
-				wheelAngle += num - wheelTempAngle;
+				wheelAngle += angle - wheelTempAngle;
 			}
 			else
 			{
-				wheelAngle -= num - wheelTempAngle;
+				wheelAngle -= angle - wheelTempAngle;
 			}
 		}
 		if (wheelAngle > maximumAngle)
@@ -164,7 +164,7 @@ public class GuiSteerWheel : MonoBehaviour
 		{
 			wheelAngle = -maximumAngle;
 		}
-		wheelTempAngle = num;
+		wheelTempAngle = angle;
 	}
 
 	private void OnGUI()

@@ -92,8 +92,7 @@ public class ManageMission : MonoBehaviour
 		{
 			// Saved stars are keyed by mission Id under "mission_<Id>"; a mission that was never
 			// played reads as 0.
-			int temp = PlayerPrefs.GetInt("mission_"+Config.AllMissions[i].Id.ToString(),0);
-			tabStar[i] = temp;
+			tabStar[i] = PlayerPrefs.GetInt("mission_"+Config.AllMissions[i].Id.ToString(),0);
 		}
 	}
 
@@ -151,8 +150,8 @@ public class ManageMission : MonoBehaviour
 		{
 			// The instance is named after the prefab so that ClearMission can find and destroy it
 			// by name.
-			GameObject temp = (GameObject)Instantiate(Resources.Load("mission/M"+currentMissionStart.ID+"-prefab"));
-			temp.name = "M"+currentMissionStart.ID+"-prefab";
+			GameObject missionObject = (GameObject)Instantiate(Resources.Load("mission/M"+currentMissionStart.ID+"-prefab"));
+			missionObject.name = "M"+currentMissionStart.ID+"-prefab";
 		}
         
         SetupMission(true);
@@ -215,10 +214,10 @@ public class ManageMission : MonoBehaviour
 			Transform thisRes = allMission[0].ReSpawn;
 			foreach(StartMission ms in allMission)
 			{
-				float temp = Utils.DistanceFast(Config.MyPlayer.transform.position,ms.ReSpawn.position);
-				if(temp < disMin)
+				float distance = Utils.DistanceFast(Config.MyPlayer.transform.position,ms.ReSpawn.position);
+				if(distance < disMin)
 				{
-					disMin = temp;
+					disMin = distance;
 					thisRes = ms.ReSpawn;
 				}
 			}
