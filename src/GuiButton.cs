@@ -28,8 +28,8 @@ public class GuiButton : MonoBehaviour
 		touchZone = myGui.pixelInset;
 		// Transform position is in viewport units, so it is scaled by the screen size to offset
 		// the pixel inset.
-		touchZone.x += base.transform.position.x * (float)Screen.width;
-		touchZone.y += base.transform.position.y * (float)Screen.height;
+		touchZone.x += transform.position.x * Screen.width;
+		touchZone.y += transform.position.y * Screen.height;
 	}
 
 	public void ResetButton()

@@ -55,7 +55,7 @@ public class GuiPadThrotle : MonoBehaviour
 		isActive = true;
 		position = Vector2.zero;
 		targetPosition = Vector2.zero;
-		guiMobilePad = (GUITexture)base.transform.FindChild("MobilePad").GetComponent(typeof(GUITexture));
+		guiMobilePad = (GUITexture)transform.FindChild("MobilePad").GetComponent(typeof(GUITexture));
 		// Marker height is 8.6% of the pad height, centred on the zero line.
 		mobilePadHeight = myGui.pixelInset.height * 0.086f;
 		mobilePadHeightDIV2 = mobilePadHeight / 2f;

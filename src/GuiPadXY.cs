@@ -57,7 +57,7 @@ public class GuiPadXY : MonoBehaviour
 		touchZoneWDiv2 = touchZone.width * 0.5f;
 		touchZoneHDiv2 = touchZone.height * 0.5f;
 		guiCenter = new Vector2(touchZone.x + touchZoneWDiv2, touchZone.y + touchZoneHDiv2);
-		guiMobilePad = (GUITexture)base.transform.FindChild("MobilePad").GetComponent(typeof(GUITexture));
+		guiMobilePad = (GUITexture)transform.FindChild("MobilePad").GetComponent(typeof(GUITexture));
 		cercleMobilePad = default(Vector2);
 		// Knob size is a quarter of sizePad; the rect holds its lower-left corner, so half the
 		// size is taken off for centring.

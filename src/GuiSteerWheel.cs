@@ -59,9 +59,9 @@ public class GuiSteerWheel : MonoBehaviour
 		guiCenter = new Vector2(touchZone.x + touchZoneWDiv2, touchZone.y + touchZoneHDiv2);
 		// OnGUI has y pointing down while touches have y pointing up, so the wheel centre and rect
 		// are flipped with Screen.height.
-		wheelCenter = new Vector2(touchZone.x + touchZoneWDiv2, (float)Screen.height - touchZone.y - touchZoneHDiv2);
+		wheelCenter = new Vector2(touchZone.x + touchZoneWDiv2, Screen.height - touchZone.y - touchZoneHDiv2);
 		wheelPosition = touchZone;
-		wheelPosition.y = (float)Screen.height - touchZone.y - touchZone.height;
+		wheelPosition.y = Screen.height - touchZone.y - touchZone.height;
 		wheelAngle = 0f;
 		wheelTexture = myGui.texture;
 		// The GUITexture is hidden because OnGUI draws the wheel.

@@ -57,7 +57,7 @@ public class WinGui : MonoBehaviour
         }
         // Stays disabled so Update only runs during the star animation; ShowStars enables it and
         // Update disables it again.
-        base.enabled = false;
+        enabled = false;
 	}
 
 	public void showWin(bool yes)
@@ -66,14 +66,14 @@ public class WinGui : MonoBehaviour
 		{
             this.audioWin.Play();
 			// Delayed by one second so the win sound starts before the dialog opens.
-			base.Invoke("ShowWinDialog", 1f);
+			Invoke("ShowWinDialog", 1f);
             return;
 			
 		}
 		// The closing path: hides the ad texture, closes the dialog, then may show an interstitial
 		// and the achievement popup.
 		this.IASi6.SetActive(false);
-		base.GetComponentInParent<ManageDialog>().showWin(false);
+		GetComponentInParent<ManageDialog>().showWin(false);
 		this.ShowInt();
         if (HaveToShowAchievement)
         {
@@ -84,7 +84,7 @@ public class WinGui : MonoBehaviour
 
 	private void ShowWinDialog()
 	{
-        base.GetComponentInParent<ManageDialog>().showWin(true);
+        GetComponentInParent<ManageDialog>().showWin(true);
 		myWrite.hasFailedExplication = false;
 		myWrite.ecrireMission("Mission  Completed !", 0);
 		// Stored value is the best star count for this mission; 0 means never completed.
@@ -137,7 +137,7 @@ public class WinGui : MonoBehaviour
             this.Star2.sprite = StarOn;
             this.Star3.sprite = StarOn;
 		}
-		myScore.text = string.Empty + Config.currentMISSION.starmsg + " : " + Config.winScore + " " + Config.currentMISSION.starunite;
+		myScore.text = Config.currentMISSION.starmsg + " : " + Config.winScore + " " + Config.currentMISSION.starunite;
 
         if (Config.currentMISSION.Type == (int)TypeMission.TimeCheck && Config.currentMISSION.opt1 == 0f)
 		{
@@ -161,18 +161,7 @@ public class WinGui : MonoBehaviour
 		}
 		else
 		{
-			goalScore3.text = string.Concat(
-				new object[]
-				{
-					": ",
-					Config.currentMISSION.starmsg,
-					" ",
-					Config.currentMISSION.starsigne3,
-					" ",
-					Config.currentMISSION.star3,
-                    " ",
-					Config.currentMISSION.starunite
-				});
+			goalScore3.text = ": " + Config.currentMISSION.starmsg + " " + Config.currentMISSION.starsigne3 + " " + Config.currentMISSION.star3 + " " + Config.currentMISSION.starunite;
 		}
         
 		goalScore2.text = ": " + Config.currentMISSION.starmsg + " " + Config.currentMISSION.starsigne2 + " " + Config.currentMISSION.star2 + " " + Config.currentMISSION.starunite;
@@ -182,7 +171,7 @@ public class WinGui : MonoBehaviour
         this.Star2.rectTransform.localScale = Vector3.zero;
         this.Star3.rectTransform.localScale = Vector3.zero;
 
-		base.Invoke("ShowStars", 0.5f);
+		Invoke("ShowStars", 0.5f);
 		i6Ads = (GUITexture)IASi6.GetComponent(typeof(GUITexture));
 		
 		// 250 px scaled by WidthRatio, placed 6 scaled px from the left and top edges.
@@ -197,7 +186,7 @@ public class WinGui : MonoBehaviour
 	{
         this.audioStar.Play();
 		StepDraw = 1;
-		base.enabled = true;
+		enabled = true;
 	}
 	
     public void Update()
@@ -206,7 +195,7 @@ public class WinGui : MonoBehaviour
 		// snaps to full size and upright.
 		if (StepDraw == 1)
 		{
-			scaleStar += Time.deltaTime * 1f;
+			scaleStar += Time.deltaTime;
 			if (scaleStar >= 1f)
 			{
 				StepDraw = 0;
@@ -217,7 +206,7 @@ public class WinGui : MonoBehaviour
                 this.Star1.rectTransform.rotation = Quaternion.identity;
                 this.Star2.rectTransform.rotation = Quaternion.identity;
                 this.Star3.rectTransform.rotation = Quaternion.identity;            
-                base.enabled = false;
+                enabled = false;
 			}
 			else
 			{
